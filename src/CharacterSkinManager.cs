@@ -78,10 +78,9 @@ public class CharacterSkinManager : MonoBehaviour
         // saved value.
         if (ActiveCharacterSkin == null)
         {
+            SelectedCharacterName = DefaultCharacterSkin;
             ActiveCharacterSkin = SkinInfoHolderList.Find(s => s.SkinName == DefaultCharacterSkin);
-            // Index 0 assumes the default skin is the first child; if it is not, scrolling starts
-            // from the wrong place.
-            _selectedSkinIndex = 0;
+            _selectedSkinIndex = SkinInfoHolderList.IndexOf(ActiveCharacterSkin);
 
             SaveActiveSkin();
         }
@@ -93,8 +92,6 @@ public class CharacterSkinManager : MonoBehaviour
 
     private void SaveActiveSkin()
     {
-        // Saves SelectedCharacterName; in the fallback path this is still the unmatched saved
-        // name.
         PlayerPrefs.SetString(ACTIVE_SKIN_KEY, SelectedCharacterName);
         PlayerPrefs.Save();
     }

@@ -1,0 +1,4 @@
+// Stand-in for the DOTween tweening library: SoundSettingController imports it and uses nothing.
+namespace DG.Tweening
+{
+}

@@ -1,0 +1,118 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+    [Fact]
+    public void MenuShowsScoresAndWorldRuns()
+    {
+        PlayerPrefs.SetInt("HighScore", 7);
+        PlayerPrefs.SetInt("LastScore", 4);
+        LoadScene();
+        Assert.True(Shows("text HighestScoreLabel: 最高分: 7"));
+        Assert.True(Shows("text LastScoreLabel: 最终得分: 4"));
+
+        var camera = CameraFollow.Instance.transform;
+        float cameraY = camera.position.y;
+        var ground = GroundManager.Instance;
+        FramesUntil(() => !ground.FirstGround.activeInHierarchy, 180);
+        Frames(60);
+        Assert.True(camera.position.y > cameraY + 5f);
+        var pieces = Object.FindObjectsOfType<GroundPiece>().Select(p => p.transform.position.y).ToList();
+        Assert.True(pieces.Max() >= ground.UpperLimitPH.position.y);
+        Assert.True(pieces.Min() > ground.BottomLimitPH.position.y);
+    }
+
+    [Fact]
+    public void SkinsBrowseUnlockAndDimAtEnds()
+    {
+        PlayerPrefs.SetInt("TotalCoins", 3);
+        LoadScene();
+        Assert.True(Shows("image Content/Ninja"));
+        Assert.True(Shows("image PrevButton/DeactiveButton"));
+
+        Click("NextButton");
+        Assert.True(Shows("image Content/Samurai"));
+        Assert.Equal("Samurai", CharacterSkinManager.Instance.ActiveCharacterSkin.SkinName);
+        Assert.Equal("Samurai", PlayerPrefs.GetString("ActiveSkin"));
+        Assert.False(Shows("DeactiveButton"));
+
+        Click("NextButton");
+        Assert.True(Shows("text NotEnoughGoldText: 没有足够的黄金"));
+        Assert.False(Shows("button PlayButton"));
+        Assert.True(Shows("image NextButton/DeactiveButton"));
+        Assert.Equal("Samurai", PlayerPrefs.GetString("ActiveSkin"));
+
+        Click("PrevButton");
+        Assert.True(Shows("button PlayButton"));
+        Assert.False(Shows("NotEnoughGoldText"));
+        Assert.False(Shows("DeactiveButton"));
+    }
+
+    [Fact]
+    public void SoundTogglesMuteAndPersist()
+    {
+        LoadScene();
+        Click("SfxButton");
+        Click("MusicButton");
+        for (int load = 0; load < 2; load++)
+        {
+            var sound = Object.FindObjectsOfType<SoundManager>()[0];
+            Assert.False(Shows("image SFXController/ActiveImage"));
+            Assert.False(Shows("image MusicController/ActiveImage"));
+            Assert.True(SoundManager.IsSoundMuted);
+            Assert.All(sound.SoundEffects, s => Assert.True(s.mute));
+            Assert.True(sound.Music.mute);
+            LoadScene();
+        }
+    }
+
+    [Fact]
+    public void TutorialPassesOnCloseFreezesFirstRoundOnly()
+    {
+        LoadScene();
+        Click("HowToPlayButton");
+        Frames(1);
+        Click("CloseButton");
+        Assert.False(Shows("button CloseButton"));
+        Assert.True(TutorialManager.Instance.IsTutorialPassed);
+        Assert.True(PlayerPrefs.HasKey("TutorialPassed"));
+
+        PlayerPrefs.DeleteAll();
+        LoadScene();
+        StartRound();
+        float started = Time.time;
+        FramesUntil(() => Shows("button CloseButton"));
+        Assert.InRange(Time.time - started, 2.9f, 3.1f);
+        Assert.True(Time.timeScale < 0.001f);
+        Frames(1);
+        Click("CloseButton");
+        Assert.Equal(1f, Time.timeScale);
+
+        LoadScene();
+        StartRound();
+        Frames(240);
+        Assert.False(Shows("button CloseButton"));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void UnknownSavedSkinFallsBackToDefault()
+    {
+        SceneManager.RegisterScene(SceneBuilder.SCENE_NAME, () =>
+        {
+            SceneBuilder.Build();
+            Object.FindObjectsOfType<CharacterSkinManager>()[0].DefaultCharacterSkin = "Samurai";
+        });
+        PlayerPrefs.SetString("ActiveSkin", "Ronin");
+        SceneManager.LoadScene(0);
+        Frames(3);
+        Assert.True(Shows("image Content/Samurai"));
+        Assert.False(Shows("image PrevButton/DeactiveButton"));
+        Assert.Equal("Samurai", PlayerPrefs.GetString("ActiveSkin"));
+        Click("NextButton");
+        Assert.True(Shows("image Content/Shogun"));
+    }
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using Xunit;
+
+public class RuleTests : GameTest
+{
+    [Fact]
+    public void RunSpeedCapsVelocityOnly()
+    {
+        LoadScene();
+        var movement = CharacterMain.Instance.MovementController;
+        movement.IncreaseRunSpeed(3f);
+        Assert.Equal(6f, movement.Rigidbody.velocity.y);
+        movement.IncreaseRunSpeed(3f);
+        Assert.Equal(8f, movement.Rigidbody.velocity.y);
+        // 9 stored, so 7 after going down 2
+        movement.IncreaseRunSpeed(-2f);
+        Assert.Equal(7f, movement.Rigidbody.velocity.y);
+    }
+
+    [Fact]
+    public void TimeScaleFadeStepsAndStops()
+    {
+        LoadScene();
+        var game = GameManager.Instance;
+        game.SetTimeScale(0.5f, true);
+        Assert.Equal(1f - 1f / 60f, Time.timeScale, 4);
+        Frames(1);
+        // each step takes one scaled frame
+        Assert.Equal((59f / 60f) * (59f / 60f), Time.timeScale, 4);
+        Frames(60);
+        float last = Time.timeScale;
+        Assert.InRange(last, 0.49f, 0.4999f);
+        Frames(10);
+        Assert.Equal(last, Time.timeScale);
+
+        game.SetTimeScale(0.1f, true);
+        Frames(5);
+        game.SetTimeScale(1f);
+        Frames(5);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void LevelCompletedEndsRoundWithoutSaving()
+    {
+        LoadScene();
+        StartRound();
+        Frames(30);
+        GameManager.Instance.LevelCompleted();
+        Frames(2);
+        float y = CharacterMain.Instance.transform.position.y;
+        Frames(30);
+        Assert.Equal(y, CharacterMain.Instance.transform.position.y);
+        Assert.Equal(GameStateEnum.Completed, State());
+        Assert.True(Shows("button RestartButton"));
+        Assert.Equal("Ninja_Run", CharacterMain.Instance.Animator.MainAnimator.CurrentClip.name);
+        Assert.False(PlayerPrefs.HasKey("LastScore"));
+    }
+
+    [Fact]
+    public void HighScoreTieWritesNothing()
+    {
+        PlayerPrefs.SetInt("TutorialPassed", 1);
+        PlayerPrefs.SetInt("HighScore", 1);
+        LoadScene();
+        PlayerPrefs.SetInt("HighScore", 0);
+        LoseRoundScoringOne();
+        Assert.Equal(0, PlayerPrefs.GetInt("HighScore"));
+        Assert.Equal(1, PlayerPrefs.GetInt("LastScore"));
+    }
+
+    [Fact]
+    public void TapOutsideRoundIsIgnored()
+    {
+        LoadScene();
+        StartRound();
+        FramesUntil(() => LivingEnemies() > 0);
+        Click("PauseButton");
+        var chain = CharacterMain.Instance.ChainController.ChainList;
+        Assert.True(GameScreen.Tap());
+        Assert.Empty(chain);
+
+        Frames(1);
+        Click("BackButton");
+        Assert.True(GameScreen.Tap());
+        Assert.Single(chain);
+    }
+}
