@@ -17,10 +17,16 @@ public static class SceneBuilder
     public const float CAMERA_SIZE = 5f;
     public const float CAMERA_ASPECT = 0.5625f;
     public const float FOLLOW_Y_OFFSET = 3f;
+    public const float CAMERA_MAX_SPEED = 20f;
+    public const float CAMERA_DAMP_TIME = 0.2f;
+    public const float FOLLOW_OFFSET_CHANGE_SPEED = 30f;
     public const float LIMIT_OFFSET_Y = 9f;
     public const float RUN_SPEED = 3f;
     public const float MAX_RUN_SPEED = 8f;
+    public const float GROUND_WIDTH = 6f;
     public const float GROUND_HEIGHT = 2f;
+    public const float CHARACTER_SIZE = 1f;
+    public const int SLASH_ANIMATORS = 2;
     public const int GROUND_POOL = 12;
     public const int ENEMY_POOL = 6;
     public const float SPAWN_INTERVAL = 1f;
@@ -53,10 +59,10 @@ public static class SceneBuilder
         camera.aspect = CAMERA_ASPECT;
         var follow = camera.gameObject.AddComponent<CameraFollow>();
         follow.Camera = camera;
-        follow.MaxCameraSpeed = 20f;
+        follow.MaxCameraSpeed = CAMERA_MAX_SPEED;
         follow.DefaultFollowYOffset = FOLLOW_Y_OFFSET;
-        follow.FollowOffsetChangeSpeed = 30f;
-        follow.DampTime = 0.2f;
+        follow.FollowOffsetChangeSpeed = FOLLOW_OFFSET_CHANGE_SPEED;
+        follow.DampTime = CAMERA_DAMP_TIME;
         camera.gameObject.AddComponent<CameraFrustum>();
         var upperLimit = Add<Transform>("UpperLimitPH", camera.transform, 0f, CAMERA_START_Y + LIMIT_OFFSET_Y);
         var bottomLimit = Add<Transform>("BottomLimitPH", camera.transform, 0f, CAMERA_START_Y - LIMIT_OFFSET_Y);
@@ -101,7 +107,7 @@ public static class SceneBuilder
     private static GameObject GroundPiece(Transform parent, string name)
     {
         var piece = Add<GroundPiece>(name, parent, 0f, -GROUND_HEIGHT);
-        piece.gameObject.AddComponent<Renderer>().size = new Vector3(6f, GROUND_HEIGHT, 0f);
+        piece.gameObject.AddComponent<Renderer>().size = new Vector3(GROUND_WIDTH, GROUND_HEIGHT, 0f);
         return piece.gameObject;
     }
 
@@ -178,7 +184,7 @@ public static class SceneBuilder
     {
         var character = Add<CharacterMain>("Character", null);
         var gameObject = character.gameObject;
-        gameObject.AddComponent<Renderer>().size = new Vector3(1f, 1f, 0f);
+        gameObject.AddComponent<Renderer>().size = new Vector3(CHARACTER_SIZE, CHARACTER_SIZE, 0f);
 
         character.MovementController = gameObject.AddComponent<CharacterMovement>();
         character.MovementController.Rigidbody = gameObject.AddComponent<Rigidbody>();
@@ -200,7 +206,7 @@ public static class SceneBuilder
         animator.MainAnimator.Clips.Add(Clip("Character_Appear", false));
         animator.MainAnimator.Clips.Add(Clip("Character_Disappear", false));
         animator.SlashAnimatorList = new List<tk2dSpriteAnimator>();
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < SLASH_ANIMATORS; i++)
         {
             animator.SlashAnimatorList.Add(Add<tk2dSpriteAnimator>("Slash" + i, character.transform));
             animator.SlashAnimatorList[i].Clips.Add(Clip("Slash", false));

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class MenuTests : GameTest
@@ -96,23 +95,5 @@ public class MenuTests : GameTest
         Frames(240);
         Assert.False(Shows("button CloseButton"));
         Assert.Equal(1f, Time.timeScale);
-    }
-
-    [Fact]
-    public void UnknownSavedSkinFallsBackToDefault()
-    {
-        SceneManager.RegisterScene(SceneBuilder.SCENE_NAME, () =>
-        {
-            SceneBuilder.Build();
-            Object.FindObjectsOfType<CharacterSkinManager>()[0].DefaultCharacterSkin = "Samurai";
-        });
-        PlayerPrefs.SetString("ActiveSkin", "Ronin");
-        SceneManager.LoadScene(0);
-        Frames(3);
-        Assert.True(Shows("image Content/Samurai"));
-        Assert.False(Shows("image PrevButton/DeactiveButton"));
-        Assert.Equal("Samurai", PlayerPrefs.GetString("ActiveSkin"));
-        Click("NextButton");
-        Assert.True(Shows("image Content/Shogun"));
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RuleTests : GameTest
@@ -84,5 +85,23 @@ public class RuleTests : GameTest
         Click("BackButton");
         Assert.True(GameScreen.Tap());
         Assert.Single(chain);
+    }
+
+    [Fact]
+    public void UnknownSavedSkinFallsBackToDefault()
+    {
+        SceneManager.RegisterScene(SceneBuilder.SCENE_NAME, () =>
+        {
+            SceneBuilder.Build();
+            Object.FindObjectsOfType<CharacterSkinManager>()[0].DefaultCharacterSkin = "Samurai";
+        });
+        PlayerPrefs.SetString("ActiveSkin", "Ronin");
+        SceneManager.LoadScene(0);
+        Frames(3);
+        Assert.True(Shows("image Content/Samurai"));
+        Assert.False(Shows("image PrevButton/DeactiveButton"));
+        Assert.Equal("Samurai", PlayerPrefs.GetString("ActiveSkin"));
+        Click("NextButton");
+        Assert.True(Shows("image Content/Shogun"));
     }
 }

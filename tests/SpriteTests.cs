@@ -31,7 +31,7 @@ public class SpriteTests : GameTest
         column.expand = false;
         column.SetBounds(Vector3.zero, new Vector3(20f, 64f));
         // 60 from the top: fixed 6, 25% is 15, 20% of the 75% left is 9, the other 30 split 1:2
-        AssertLayout(column, new Vector2(20f, 64f), 0, 56, 10, 62, 0, 41, 10, 56, 0, 32, 10, 41, 0, 22, 10, 32, 0, 2, 10, 22);
+        AssertLayout(column, new Vector2(20f, 64f), 1, 56, 11, 62, 1, 41, 11, 56, 1, 32, 11, 41, 1, 22, 11, 32, 1, 2, 11, 22);
     }
 
     [Fact]
@@ -75,7 +75,8 @@ public class SpriteTests : GameTest
     {
         var item = new GameObject("Item");
         var layout = item.AddComponent<tk2dUILayout>();
-        layout.bMax = new Vector3(10f, 6f);
+        layout.bMin = new Vector3(1f, 0f);
+        layout.bMax = new Vector3(11f, 6f);
         return new tk2dUILayoutItem { fixedSize = fixedSize, fillPercentage = fill, sizeProportion = proportion, layout = layout, gameObj = item };
     }
 

@@ -137,20 +137,19 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// No sound is played here.
+    /// </summary>
     public class AudioSource : Behaviour
     {
         public bool mute;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 

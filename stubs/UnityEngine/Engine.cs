@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameTime = 1f / 60f;
+        internal const float FrameTime = 1f / 60f;
 
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         private static readonly List<Coroutine> _routines = new List<Coroutine>();
@@ -59,8 +59,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Broadcast("Update");
             Resume(c => (c.Wait == null && c.Frame < Time.frameCount)
-                || (c.Wait is WaitForSeconds && Time.time >= c.WakeTime)
-                || (c.Wait is Coroutine && ((Coroutine)c.Wait).Done));
+                || (c.Wait is WaitForSeconds && Time.time >= c.WakeTime));
             Broadcast("LateUpdate");
             Resume(c => c.Wait is WaitForEndOfFrame);
             _inFrame = false;

@@ -142,12 +142,5 @@ namespace UnityEngine
         {
             get { return center + size / 2f; }
         }
-
-        public bool Intersects(Bounds other)
-        {
-            return min.x <= other.max.x && max.x >= other.min.x
-                && min.y <= other.max.y && max.y >= other.min.y
-                && min.z <= other.max.z && max.z >= other.min.z;
-        }
     }
 }

@@ -101,11 +101,6 @@ namespace UnityEngine
             foreach (var behaviour in Components.OfType<MonoBehaviour>().ToList())
                 Engine.Call(behaviour, methodName);
         }
-
-        public static GameObject Find(string name)
-        {
-            return Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        }
     }
 
     public class Component : Object
@@ -166,12 +161,12 @@ namespace UnityEngine
         private readonly List<Transform> _children = new List<Transform>();
         private Transform _parent;
 
-        public Vector3 localPosition;
+        private Vector3 _localPosition;
 
         public Vector3 position
         {
-            get { return _parent == null ? localPosition : _parent.position + localPosition; }
-            set { localPosition = _parent == null ? value : value - _parent.position; }
+            get { return _parent == null ? _localPosition : _parent.position + _localPosition; }
+            set { _localPosition = _parent == null ? value : value - _parent.position; }
         }
 
         /// <summary>
