@@ -40,7 +40,7 @@ public static class GameScreen
     }
 
     /// <summary>
-    /// The visible texts, buttons and images (those that are no button), then the world.
+    /// The visible texts, buttons and images (other than the buttons' own), then the world.
     /// </summary>
     public static string Show()
     {
