@@ -101,7 +101,7 @@ public class EnemyBase : SpawnableBase, IDamagable
 
         var character = CharacterMain.Instance;
 
-        if (character == null || character.CurState == CharacterState.Dead)
+        if (character.CurState == CharacterState.Dead)
         {
             return;
         }

@@ -10,17 +10,6 @@ using System.Linq;
 /// </summary>
 public class EnemyManager : SpawnableManagerBase
 {
-    #region SINGLETON
-
-    private static EnemyManager _instance;
-
-    public static EnemyManager Instance
-    {
-        get { return _instance; }
-    }
-
-    #endregion
-
     #region PROPERTIES
 
     public float SpawnInterval;
@@ -31,18 +20,6 @@ public class EnemyManager : SpawnableManagerBase
 
 
     #region MONOBEHAVIOURS
-
-    protected override void Awake()
-    {
-        _instance = this;
-
-        base.Awake();
-    }
-
-    private void OnDestroy()
-    {
-        _instance = null;
-    }
 
     private void Start()
     {
@@ -61,7 +38,7 @@ public class EnemyManager : SpawnableManagerBase
 
     private bool IsRoundRunning()
     {
-        return GameManager.Instance != null && GameManager.Instance.CurGameState == GameStateEnum.Continue;
+        return GameManager.Instance.CurGameState == GameStateEnum.Continue;
     }
 
     /// <summary>

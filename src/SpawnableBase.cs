@@ -28,9 +28,6 @@ public class SpawnableBase : MonoBehaviour
     {
         gameObject.SetActive(false);
 
-        if (_manager != null)
-        {
-            _manager.OnSpawnableDeactivated(this);
-        }
+        _manager.OnSpawnableDeactivated(this);
     }
 }

@@ -69,11 +69,7 @@ public abstract class SpawnableManagerBase : MonoBehaviour
     public void OnSpawnableDeactivated(SpawnableBase spawnable)
     {
         _activeSpawnableList.Remove(spawnable);
-
-        if (!_deactiveSpawnableList.Contains(spawnable))
-        {
-            _deactiveSpawnableList.Add(spawnable);
-        }
+        _deactiveSpawnableList.Add(spawnable);
     }
 
     #endregion
