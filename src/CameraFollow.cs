@@ -66,7 +66,9 @@ public class CameraFollow : MonoBehaviour
         _curFollowYOffset = DefaultFollowYOffset;
 
         // The routine reads _targetTransform on every step, so SetTargetTransform changes the
-        // target while it runs.
+        // target while it runs. A routine from an earlier MainMenu load is stopped first.
+        if (_followTargetRoutine != null)
+            StopCoroutine(_followTargetRoutine);
         _followTargetRoutine = FollowTargetTransform();
         StartCoroutine(_followTargetRoutine);
     }

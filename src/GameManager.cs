@@ -231,9 +231,9 @@ public class GameManager : MonoBehaviour
 			
 			while (Time.timeScale > timeScale)
 			{
-				// Time.deltaTime is scaled, so steps shrink as the scale falls. At 60 fps and
-				// scale 1, the first step is about 0.0167.
-				newTimeScale -= Time.deltaTime;
+				// Steps follow real time, so they keep their size whatever the scale: about 0.0167
+				// at 60 fps. The last step stops on the target.
+				newTimeScale = Mathf.Max(newTimeScale - Time.unscaledDeltaTime, timeScale);
 				Time.timeScale = newTimeScale;
 				yield return null;
 
@@ -241,13 +241,12 @@ public class GameManager : MonoBehaviour
 		} else {
 			while (Time.timeScale < timeScale)
 			{				
-				newTimeScale += Time.deltaTime;
+				newTimeScale = Mathf.Min(newTimeScale + Time.unscaledDeltaTime, timeScale);
 				Time.timeScale = newTimeScale;
 				yield return null;
 			}
 		}
 		
-		// The last stepped value is kept, and it can lie up to one step beyond the target.
 		Time.timeScale = newTimeScale;
 		_timeScaleFadeCoroutine = null;
 	}

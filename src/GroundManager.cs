@@ -103,8 +103,8 @@ public class GroundManager : SpawnableManagerBase
         while (true)
         {
             // Each spawn raises _topGroundY by one ground height; if the inactive pool is empty
-            // SpawnSpawnable returns without moving it, and this loop never ends.
-            while (_topGroundY < UpperLimitPH.position.y)
+            // SpawnSpawnable can't, so the rest waits for pieces retired in a later frame.
+            while (_topGroundY < UpperLimitPH.position.y && _deactiveSpawnableList.Count > 0)
             {
                 SpawnSpawnable();
             }

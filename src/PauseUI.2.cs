@@ -27,13 +27,23 @@ public class PauseUI : WindowController, IUIButtonListeners
     {
         // Pausing opens window 5 and unpausing closes it, so this UI follows the game's pause
         // state instead of being opened directly.
-        GameManager.OnGamePaused += () => { GeneralWindowController.Instance.OpenWindow(5, false); };
-        GameManager.OnGameUnpaused += () => { GeneralWindowController.Instance.CloseWindow(5, false); };
+        GameManager.OnGamePaused += OnGamePaused;
+        GameManager.OnGameUnpaused += OnGameUnpaused;
 
         // Must equal the window id passed to OpenWindow and CloseWindow above, or pausing opens a
         // different window.
         WindowType = 5;
     }
+
+    void OnDestroy()
+    {
+        GameManager.OnGamePaused -= OnGamePaused;
+        GameManager.OnGameUnpaused -= OnGameUnpaused;
+    }
+
+    private void OnGamePaused() { GeneralWindowController.Instance.OpenWindow(5, false); }
+
+    private void OnGameUnpaused() { GeneralWindowController.Instance.CloseWindow(5, false); }
 
     #endregion
 

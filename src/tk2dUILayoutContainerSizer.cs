@@ -128,7 +128,7 @@ public class tk2dUILayoutContainerSizer : tk2dUILayoutContainer
             tk2dUILayoutItem item = layoutItems[i];
             // Maps the item's own bounds into this container's local space for the axis that is
             // not expanded.
-            Matrix4x4 itemMatrix = item.gameObj.transform.localToWorldMatrix * this.transform.worldToLocalMatrix;
+            Matrix4x4 itemMatrix = this.transform.worldToLocalMatrix * item.gameObj.transform.localToWorldMatrix;
 
             if (horizontal)
             {

@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class MenuTests : GameTest
@@ -22,6 +24,26 @@ public class MenuTests : GameTest
         var pieces = Object.FindObjectsOfType<GroundPiece>().Select(p => p.transform.position.y).ToList();
         Assert.True(pieces.Max() >= ground.UpperLimitPH.position.y);
         Assert.True(pieces.Min() > ground.BottomLimitPH.position.y);
+
+        // loading the menu again leaves one follow routine, so the camera keeps its speed cap
+        CameraFollow.Instance.MaxCameraSpeed = 1f;
+        MMSceneManager.Instance.LoadScene(SceneEnum.MainMenu);
+        Frames(60);
+        cameraY = camera.position.y;
+        Frames(60);
+        Assert.InRange(camera.position.y - cameraY, 0.9f, 1.1f);
+
+        // a pool too small to reach the upper limit fills what it can and goes on
+        SceneManager.RegisterScene(SceneBuilder.SCENE_NAME, () =>
+        {
+            SceneBuilder.Build();
+            var limit = new GameObject("FarLimit");
+            limit.transform.position = new Vector3(0f, 30f);
+            Object.FindObjectsOfType<GroundManager>()[0].UpperLimitPH = limit.transform;
+        });
+        SceneManager.LoadScene(0);
+        Assert.True(Task.Run(() => Frames(240)).Wait(10000), "the ground's spawn loop hangs");
+        Assert.True(Object.FindObjectsOfType<GroundPiece>().Max(p => p.transform.position.y) >= 30f);
     }
 
     [Fact]

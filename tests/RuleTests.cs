@@ -26,13 +26,17 @@ public class RuleTests : GameTest
         game.SetTimeScale(0.5f, true);
         Assert.Equal(1f - 1f / 60f, Time.timeScale, 4);
         Frames(1);
-        // each step takes one scaled frame
-        Assert.Equal((59f / 60f) * (59f / 60f), Time.timeScale, 4);
-        Frames(60);
-        float last = Time.timeScale;
-        Assert.InRange(last, 0.49f, 0.4999f);
-        Frames(10);
-        Assert.Equal(last, Time.timeScale);
+        // each step takes one real frame, whatever the scale, and the last stops on the target
+        Assert.Equal(1f - 2f / 60f, Time.timeScale, 4);
+        Frames(40);
+        Assert.Equal(0.5f, Time.timeScale);
+
+        game.SetTimeScale(0f, true);
+        Frames(40);
+        Assert.Equal(0f, Time.timeScale);
+        game.SetTimeScale(1f, true);
+        Frames(70);
+        Assert.Equal(1f, Time.timeScale);
 
         game.SetTimeScale(0.1f, true);
         Frames(5);

@@ -97,6 +97,16 @@ namespace UnityEngine
         {
             return Math.Abs(f);
         }
+
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
+
+        public static float Min(float a, float b)
+        {
+            return Math.Min(a, b);
+        }
     }
 
     /// <summary>
