@@ -25,14 +25,12 @@ public class PauseUI : WindowController, IUIButtonListeners
 
     void Awake()
     {
-        // Pausing opens window 5 and unpausing closes it, so this UI follows the game's pause
+        // Pausing opens this window and unpausing closes it, so this UI follows the game's pause
         // state instead of being opened directly.
         GameManager.OnGamePaused += OnGamePaused;
         GameManager.OnGameUnpaused += OnGameUnpaused;
 
-        // Must equal the window id passed to OpenWindow and CloseWindow above, or pausing opens a
-        // different window.
-        WindowType = 5;
+        WindowType = GeneralWindowController.UITypeEnum.PauseUI;
     }
 
     void OnDestroy()
@@ -41,9 +39,9 @@ public class PauseUI : WindowController, IUIButtonListeners
         GameManager.OnGameUnpaused -= OnGameUnpaused;
     }
 
-    private void OnGamePaused() { GeneralWindowController.Instance.OpenWindow(5, false); }
+    private void OnGamePaused() { GeneralWindowController.Instance.OpenWindow(GeneralWindowController.UITypeEnum.PauseUI, false); }
 
-    private void OnGameUnpaused() { GeneralWindowController.Instance.CloseWindow(5, false); }
+    private void OnGameUnpaused() { GeneralWindowController.Instance.CloseWindow(GeneralWindowController.UITypeEnum.PauseUI, false); }
 
     #endregion
 
