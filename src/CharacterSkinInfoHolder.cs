@@ -16,7 +16,7 @@ public class CharacterSkinInfoHolder : MonoBehaviour
         SkinName = GetComponent<Image>().sprite.name;
     }
 
-    public void CehckIfUnlocked()
+    public void CheckIfUnlocked()
     {
         if (CoinManager.Instance.TotalCoins >= GoldPrice)
         {

@@ -72,7 +72,7 @@ public class UICharacterSelection : MonoBehaviour
     {
         _skinInfoHolderList.ForEach((s) => 
         {
-            s.CehckIfUnlocked();
+            s.CheckIfUnlocked();
         });
     }
 
