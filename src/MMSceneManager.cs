@@ -34,10 +34,10 @@ public class MMSceneManager : MonoBehaviour
     {
         // Waiting one frame lets every other object run Awake and Start and subscribe before the
         // first MainMenu event fires.
-        StartCoroutine(StartCoroutine());
+        StartCoroutine(LoadMainMenuNextFrame());
     }
 
-    private IEnumerator StartCoroutine()
+    private IEnumerator LoadMainMenuNextFrame()
     {
         yield return null;
         // Reset to None so the EndGame check in LoadScene cannot redirect the first load.
