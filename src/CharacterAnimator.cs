@@ -89,8 +89,7 @@ public class CharacterAnimator : MonoBehaviour
 
     private void PlaySlashAnimation()
     {
-        // Upper bound is exclusive if NextInt matches Random.Range for ints; an empty list throws
-        // here.
+        // NextInt's upper bound is exclusive; an empty list throws here.
         int random = Utilities.NextInt(0, SlashAnimatorList.Count);
         SlashAnimatorList[random].Play();
     }

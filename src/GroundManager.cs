@@ -117,7 +117,7 @@ public class GroundManager : SpawnableManagerBase
 
     private void CheckDeactivateGrounds()
     {
-        // Iterates a copy because Deactivate is expected to move the piece out of the active list.
+        // Iterates a copy because Deactivate moves the piece out of the active list.
         foreach (var ground in _activeSpawnableList.ToList())
         {
             if (ground.transform.position.y <= BottomLimitPH.position.y)
@@ -139,7 +139,7 @@ public class GroundManager : SpawnableManagerBase
             return;
         }
 
-        // Picks a random inactive piece; upper bound assumed exclusive, matching Count.
+        // Picks a random inactive piece; NextInt's upper bound is exclusive.
         var index = Utilities.NextInt(0, _deactiveSpawnableList.Count);
 
         var newGround = _deactiveSpawnableList[index];
@@ -150,8 +150,8 @@ public class GroundManager : SpawnableManagerBase
 
         newGround.Activate(groundPos);
 
-        // Reads the tail of the active list, assumed to be the piece just added, so _topGroundY
-        // follows the newest piece.
+        // AddToActiveList puts the piece at the tail of the active list, so _topGroundY follows
+        // the newest piece.
         var lastPiece = _activeSpawnableList[_activeSpawnableList.Count - 1];
         lastPiece.transform.parent = transform;
         _topGroundY = lastPiece.transform.position.y;
